@@ -12,20 +12,20 @@ namespace EtwDataViewer.Common
     public class EtwDataEventItem : INotifyPropertyChanged
     {
         private readonly EtwDataEvent _event;
-        private bool _isActive;
+        private bool _isEnabled;
         private readonly ObservableCollection<EtwDataEventItem> _children;
 
         public bool IsEnabled
         {
             get
             {
-                return _isActive;
+                return _isEnabled;
             }
             set
             {
                 // PropertyChanged is raised only when the value actually changes, so setting the
                 // same value twice notifies once.
-                SetProperty(ref _isActive, value);
+                SetProperty(ref _isEnabled, value);
             }
         }
 
