@@ -25,8 +25,7 @@ namespace EtwDataViewer.Common
 
             if (tryRecover)
             {
-                var query2 = query.Replace("?", "NULL");
-                return Parse(query2, false);
+                return Parse(query.Replace("?", "NULL"), false);
             }
 
             return parseTree;
