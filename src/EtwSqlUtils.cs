@@ -31,26 +31,22 @@ namespace EtwDataViewer.Common
             {
                 // The fixed child indexes follow the tree shape the grammar builds for each
                 // statement kind; they hold only while that grammar is unchanged.
-                var tableName = firstChild.ChildNodes[4].ChildNodes[1].ChildNodes[0].ChildNodes[0].Token.Text;
-                return tableName;
+                return firstChild.ChildNodes[4].ChildNodes[1].ChildNodes[0].ChildNodes[0].Token.Text;
             }
 
             if (firstChildName == "UPDATE")
             {
-                var tableName = firstChild.ChildNodes[1].ChildNodes[0].Token.Text;
-                return tableName;
+                return firstChild.ChildNodes[1].ChildNodes[0].Token.Text;
             }
 
             if (firstChildName == "DELETE")
             {
-                var tableName = firstChild.ChildNodes[2].ChildNodes[0].Token.Text;
-                return tableName;
+                return firstChild.ChildNodes[2].ChildNodes[0].Token.Text;
             }
 
             if (firstChildName == "INSERT")
             {
-                var tableName = firstChild.ChildNodes[2].ChildNodes[0].Token.Text;
-                return tableName;
+                return firstChild.ChildNodes[2].ChildNodes[0].Token.Text;
             }
 
             return string.Empty;
