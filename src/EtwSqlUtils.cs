@@ -31,6 +31,9 @@ namespace EtwDataViewer.Common
             {
                 // The fixed child indexes follow the tree shape the grammar builds for each
                 // statement kind; they hold only while that grammar is unchanged.
+                if (0 == firstChild.ChildNodes[4].ChildNodes.Count)
+                    return string.Empty;
+
                 return firstChild.ChildNodes[4].ChildNodes[1].ChildNodes[0].ChildNodes[0].Token.Text;
             }
 

@@ -33,7 +33,7 @@ namespace Irony.Samples.SQL
                 | new NonTerminal("unExpr", ToTerm("NOT") + expr | "-" + expr);
             var restriction = new NonTerminal("restriction", Empty | "ALL" | "DISTINCT");
             stmt.Rule = new NonTerminal("select", "SELECT" + restriction + columns
-                    + new NonTerminal("into", Empty | "INTO" + name) + new NonTerminal("from", "FROM" + names) + where
+                    + new NonTerminal("into", Empty | "INTO" + name) + new NonTerminal("from", Empty | "FROM" + names) + where
                     + new NonTerminal("order", Empty | ToTerm("ORDER") + "BY" + exprs))
                 | new NonTerminal("update", "UPDATE" + name + "SET" + assigns + where)
                 | new NonTerminal("delete", ToTerm("DELETE") + "FROM" + name + where)

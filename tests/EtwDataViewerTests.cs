@@ -54,6 +54,7 @@ namespace EtwDataViewer.Common.Tests
 
         [Theory]
         [InlineData("SELECT COUNT(*) FROM Users WHERE Status = 'open'", "Users")]
+        [InlineData("SELECT 1", "")]
         [InlineData("UPDATE Customers SET Name = ?, Email = ? WHERE Id = ?", "Customers")]
         [InlineData("DELETE FROM Sessions WHERE ExpiresAt < ?", "Sessions")]
         [InlineData("INSERT INTO Logs (Level, Message) VALUES (?, ?)", "Logs")]
